@@ -63,6 +63,9 @@ public class HangGlider : MonoBehaviour {
 
     public void SetCurrentCourse(GameObject course) {
         curCourse = course;
+        // Stops a glider that finished the last course, so it waits on the new mount point.
+        FreezeMovement();
+        isFlying = false;
         // Refreshes the ring counter display as soon as the course is assigned.
         curCourse.GetComponent<HangGliderCourse>().DisplayScore();
     }

@@ -50,6 +50,18 @@ public class TitleController : MonoBehaviour {
         Screen.lockCursor = true;
         Screen.showCursor = false;
 
+        // Shows the bests that GameControllerCannon saved. A today's best saved on another day is
+        // not today's, so it goes back to the default.
+        dateToday = System.DateTime.Now.ToString("MM/dd/yyyy");
+        topScoreToday = PlayerPrefs.GetInt("Top Score Today", DEFAULT_TODAY_TOP_SCORE);
+        topScoreAllTime = PlayerPrefs.GetInt("Top Score All Time", DEFAULT_ALL_TIME_TOP_SCORE);
+        if(PlayerPrefs.GetString("Date Today", dateToday) != dateToday) {
+            topScoreToday = DEFAULT_TODAY_TOP_SCORE;
+            PlayerPrefs.SetInt("Top Score Today", topScoreToday);
+        }
+        topScoreTodayText.text = SCORE_TODAY_STRING + topScoreToday;
+        topScoreAllTimeText.text = SCORE_ALL_TIME_STRING + topScoreAllTime;
+
         ShowMenuPage(menuPage.title);
 	}
 	
