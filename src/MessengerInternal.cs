@@ -20,7 +20,7 @@ static internal class MessengerInternal
 	public static void OnListenerRemoving(string eventType, Delegate listenerBeingRemoved)
 	{
 		if(!eventTable.ContainsKey(eventType)) {
-			throw new Exception(string.Format("Attempting to remove a listener for \"{0}\" that was not previously added", eventType));
+			throw new Exception(string.Format("Attempting to remove a listener for {0} that was not previously added", eventType));
 		}
 	}
 
