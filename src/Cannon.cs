@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Aims from two inputs. Mouse deltas in _x/_y drive the barrel through RotateCannon, and
-/// controller sticks drive rotationX/rotationY on this transform.
+/// Aims from two inputs. Controller sticks drive rotationX/rotationY on this transform, on top of
+/// its starting aim, and mouse deltas in _x/_y add to it through RotateCannon: _x turns this
+/// transform and _y pitches the barrel.
 /// </summary>
 public class Cannon : MonoBehaviour {
 	
@@ -124,12 +125,12 @@ public class Cannon : MonoBehaviour {
 	
 	// Style of rotation
 	private void RotateCannon () {
-		// Follow mouse
-		Quaternion rot = Quaternion.Euler(-_y, _x, 0);
-		barrel.transform.rotation = rot;
+		// Follow mouse, pitching the barrel on top of the cannon's aim
+		Quaternion rot = Quaternion.Euler(-_y, 0, 0);
+		barrel.transform.localRotation = rot;
 		
-		// Follow mouse only on Y-axis (up and down)
-		_myTransform.rotation = Quaternion.Euler(0, barrel.transform.rotation.y, 0);
+		// Follow mouse only on Y-axis (left and right), on top of the starting aim and the controller
+		_myTransform.localRotation *= Quaternion.Euler(0, _x, 0);
 	}
 	
 	// Wrappers for event system

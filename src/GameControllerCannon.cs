@@ -58,7 +58,7 @@ public class GameControllerCannon : MonoBehaviour {
 		curStage = 0;
 
 		// Set angle of view for looking at target
-		viewController.transform.parent = viewControllerMountPoint.transform.parent;
+		viewController.transform.parent = viewControllerMountPoint.transform;
 		viewController.transform.localPosition = Vector3.zero;
 		viewController.transform.localEulerAngles = Vector3.zero;
 		

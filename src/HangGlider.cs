@@ -48,8 +48,9 @@ public class HangGlider : MonoBehaviour {
 
             RotateGlider();
 
-            // Constant forward thrust in local space while airborne.
-            _myTransform.rigidbody.AddRelativeForce(Vector3.forward * playerForce);
+            // Constant forward thrust in local space while airborne, scaled to the frame's share of a
+            // physics step so it doesn't grow with the frame rate.
+            _myTransform.rigidbody.AddRelativeForce(Vector3.forward * playerForce * Time.deltaTime / Time.fixedDeltaTime);
         }
         
     }

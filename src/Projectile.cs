@@ -54,7 +54,8 @@ public class Projectile : MonoBehaviour {
 
             RotateCamera();
 
-            _myTransform.rigidbody.AddRelativeForce(Vector3.forward * playerForce);
+            // Scaled to the frame's share of a physics step, so it doesn't grow with the frame rate.
+            _myTransform.rigidbody.AddRelativeForce(Vector3.forward * playerForce * Time.deltaTime / Time.fixedDeltaTime);
         }
     }
 

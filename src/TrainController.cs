@@ -39,7 +39,7 @@ public class TrainController : MonoBehaviour {
 				if(curSpeed >= maxSpeed){
 					isAccelerating = false;
 				}else{
-					rigidbody.AddRelativeForce( Vector3.forward * accelerationForce * trainDirection);
+					rigidbody.AddRelativeForce( Vector3.forward * accelerationForce * trainDirection * Time.deltaTime / Time.fixedDeltaTime);
 				}
 			}else if (isDecelerating){
 				// Below 1 unit/s the train is halted outright rather than braked to zero.
@@ -48,7 +48,7 @@ public class TrainController : MonoBehaviour {
 				}else{
 					// Back times trainDirection always opposes the push that was applied while
 					// accelerating.
-					rigidbody.AddRelativeForce( Vector3.back * decelerationForce * trainDirection);
+					rigidbody.AddRelativeForce( Vector3.back * decelerationForce * trainDirection * Time.deltaTime / Time.fixedDeltaTime);
 				}
 			}
 		}

@@ -102,7 +102,7 @@ public class ViewTrackingController : MonoBehaviour {
 					rotationY += inputDirY * rotateSpeed;
 					rotationY = ClampAngle(rotationY, minimumY, maximumY);
 					
-					xQuaternion = Quaternion.AngleAxis(1, Vector3.up);
+					xQuaternion = Quaternion.AngleAxis(transform.eulerAngles.y, Vector3.up);
 					yQuaternion = Quaternion.AngleAxis(rotationY, -Vector3.right);
 					transform.localRotation = originalRotation * xQuaternion * yQuaternion;
 					

@@ -10,6 +10,7 @@ public class EventTests : SceneTest {
 	public void HalfPowerShotHitsTheTargetAndFireMovesOn() {
 		PlayEvent(0);
 		GameControllerCannon game = Get<GameControllerCannon>(CannonEvent);
+		Assert.Same(game.viewControllerMountPoint.transform, GameObject.Find("Camera Rig").transform.parent);
 		Play("Fire", "wait 0.5", "Fire", "wait 1.5");
 		Assert.Equal("Distance: 2.8m\nPoints this round: 9", Text(CannonEvent + "/UI/Distance"));
 		Assert.Equal("Total Score: 9 points", Text(CannonEvent + "/UI/Score"));
@@ -51,6 +52,21 @@ public class EventTests : SceneTest {
 		Assert.Equal(347.4, barrel.eulerAngles.x, 1);
 		Play("Fire", "Mouse Y=5");
 		Assert.Equal(347.4, barrel.eulerAngles.x, 1);
+	}
+
+	[Fact]
+	public void CannonStartsAimedAtItsTargetAndTurnsWithMouseAndSticks() {
+		Play("", "Fire", "Fire", "Fire", "Fire", "Fire");
+		GameControllerCannon game = Get<GameControllerCannon>(CannonEvent);
+		game.targets[0].transform.position = new Vector3(50, 0, 50);
+		Play("", "");
+		Transform cannon = game.cannons[0].transform;
+		Assert.Equal(45, cannon.eulerAngles.y, 1);
+		Play("Mouse X=1");
+		Assert.Equal(48, cannon.eulerAngles.y, 1);
+		Play("ViewHorizontal=1");
+		Assert.Equal(50, cannon.eulerAngles.y, 1);
+		Assert.Equal(50, cannon.GetComponent<Cannon>().barrel.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -33,7 +33,10 @@ public class WorldTests : SceneTest {
 		view.viewControlStyle = ViewTrackingController.viewControlEnum.ContinVertBounceHoriz;
 		Play("ViewVertical=-1");
 		Assert.Equal(303, rig.localEulerAngles.x, 3);
-		Assert.Equal(1, rig.localEulerAngles.y, 3);
+		Assert.Equal(0, rig.localEulerAngles.y, 3);
+		Play("ViewHorizontal=1");
+		Assert.Equal(303, rig.localEulerAngles.x, 3);
+		Assert.Equal(84.3, rig.localEulerAngles.y, 1);
 	}
 
 	[Fact]
