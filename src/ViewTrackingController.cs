@@ -64,9 +64,8 @@ public class ViewTrackingController : MonoBehaviour {
 					// which is about 84 degrees of turn.
 					float dampeningValue = 1.1f; // Maximum value of maxFactor, subtract it to change positioning to dead center
 					float dampening = dampeningValue - maxFactor; // Remainder to be subtracted from forward value
-					float moveAmount = dampening;
 					
-					tempCamera.transform.Translate(mainCamera.transform.forward * moveAmount);
+					tempCamera.transform.Translate(mainCamera.transform.forward * dampening);
 					tempCamera.transform.Translate(mainCamera.transform.right * inputDirX);
 					tempCamera.transform.Translate(mainCamera.transform.up * inputDirY);
 					
@@ -89,9 +88,8 @@ public class ViewTrackingController : MonoBehaviour {
 					
 					float dampeningValue = 1.1f; // Maximum value of maxFactor, subtract it to change positioning to dead center
 					float dampening = dampeningValue - maxFactor; // Remainder to be subtracted from forward value
-					float moveAmount = dampening;
 					
-					tempCamera.transform.Translate(mainCamera.transform.forward * moveAmount);
+					tempCamera.transform.Translate(mainCamera.transform.forward * dampening);
 					tempCamera.transform.Translate(mainCamera.transform.right * inputDirX);
 					
 					// Face temp position
