@@ -83,10 +83,10 @@ public class DoorController : MonoBehaviour {
 			// Determine if doors are not moving to their destination yet and
 			//	translate doors along the x-axis based on their direction and delta time
 			if(curLeftLocation != destLeftLocation )
-				doorLeft.transform.Translate(dir*doorSpeed*timeDelta, 0*timeDelta, 0*timeDelta);
+				doorLeft.transform.Translate(dir*doorSpeed*timeDelta, 0, 0);
 
 			if(curRightLocation != destRightLocation)
-				doorRight.transform.Translate(-dir*doorSpeed*timeDelta, 0*timeDelta, 0*timeDelta);
+				doorRight.transform.Translate(-dir*doorSpeed*timeDelta, 0, 0);
 		}
 	}
 
