@@ -126,8 +126,7 @@ public class Cannon : MonoBehaviour {
 	// Style of rotation
 	private void RotateCannon () {
 		// Follow mouse, pitching the barrel on top of the cannon's aim
-		Quaternion rot = Quaternion.Euler(-_y, 0, 0);
-		barrel.transform.localRotation = rot;
+		barrel.transform.localRotation = Quaternion.Euler(-_y, 0, 0);
 		
 		// Follow mouse only on Y-axis (left and right), on top of the starting aim and the controller
 		_myTransform.localRotation *= Quaternion.Euler(0, _x, 0);

@@ -82,8 +82,7 @@ public class HangGlider : MonoBehaviour {
         isFlying = true;
     }
     void RotateGlider () {
-        Quaternion rotationZero = Quaternion.Euler(-_y, _x, 0);
-        _myTransform.rotation = rotationZero;   
+        _myTransform.rotation = Quaternion.Euler(-_y, _x, 0);
     }
     void OnTriggerExit(Collider c) {
         if (c.tag == "Scene Bounds") {

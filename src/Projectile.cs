@@ -101,8 +101,7 @@ public class Projectile : MonoBehaviour {
     }
 
     void RotateCamera () {
-        Quaternion rotationZero = Quaternion.Euler(-_y, _x, 0);
-        _myTransform.rotation = rotationZero;
+        _myTransform.rotation = Quaternion.Euler(-_y, _x, 0);
         
     }
 
