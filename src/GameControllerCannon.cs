@@ -194,9 +194,9 @@ public class GameControllerCannon : MonoBehaviour {
 	// Done every time within the last cannon
 	private void ShootingOver () {
 		
-		string unsplitString = DateTime.Now.ToString("MM/dd/yyyy");
+		string dateToday = DateTime.Now.ToString("MM/dd/yyyy");
 		
-		PlayerPrefs.SetString("Date Today", unsplitString);
+		PlayerPrefs.SetString("Date Today", dateToday);
 		
 		int todayScore = PlayerPrefs.GetInt("Top Score Today", 0);
 		int allTimeScore = PlayerPrefs.GetInt("Top Score All Time", 0);
